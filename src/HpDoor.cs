@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class HpDoor : MonoBehaviour {
+
+	public HpDoor(){
+	
+	}
+
+void Start () {
+	
+}
+
+void Update () {
+	
+}
+}

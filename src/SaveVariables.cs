@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class SaveVariables : Photon.MonoBehaviour {
+    public Transform Head;
+    public Animator _Animator;
+
+
+    void Start()
+    {
+
+
+        // Each field is filled only while it is null, so the first player to start keeps the
+        // camera link. Throws if no object is tagged NewCam.
+        if (GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Head == null)
+        {
+
+
+            GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Head = Head;
+
+        }
+
+        if (GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>()._Animator == null)
+        {
+
+
+            GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>()._Animator = _Animator;
+
+        }
+
+        if(GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player == null)
+        {
+
+            GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player = this.gameObject;
+        }
+
+
+
+
+
+    }
+
+    void Update()
+    {
+
+
+
+
+
+
+
+
+
+    }
+
+
+    void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
+    {
+       
+
+
+
+    }
+
+
+}
