@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class HP : MonoBehaviour {
+	public float _HP;
+}
