@@ -29,13 +29,13 @@ public static class GameScene {
 		return g;
 	}
 
-	public static GameObject Prefab(string name, string tag) {
+	static GameObject Prefab(string name, string tag) {
 		var g = new GameObject(name, typeof(Strela)) { tag = tag };
 		Resources.Add(g);
 		return g;
 	}
 
-	public static GameObject ZombiePrefab(string name) {
+	static GameObject ZombiePrefab(string name) {
 		var g = new GameObject(name) { tag = "Zombie" };
 		Child("Body", g, typeof(PhotonView), typeof(Zombie));
 		Resources.Add(g);
