@@ -59,6 +59,8 @@ public static class GameScene {
 		player.GetComponent<SyncPlayerRestart>().HpBar = hpBar;
 
 		var cam = new GameObject("NewCam", typeof(PhotonView), typeof(ControllerHero), typeof(ControllerResourse), typeof(BuyManager)) { tag = "NewCam" };
+		// The scene's views belong to the room's master client, and this machine is the only client.
+		cam.GetComponent<PhotonView>().ownerId = PhotonNetwork.player.ID;
 		var res = cam.GetComponent<ControllerResourse>();
 		res.wood = 10;
 		res.stone = 10;

@@ -4,7 +4,8 @@ public class BonFire : Photon.MonoBehaviour {
 
 public int goTim;
 /// <summary>
-/// Countdown runs only while goTim is 0; past 180 seconds every client destroys the campfire.
+/// Countdown runs only while goTim is 0; past 180 seconds the owner's client destroys the campfire on
+/// every client.
 /// </summary>
 public float tim;
 void Start () {
@@ -19,7 +20,7 @@ Destroy (gameObject);
 	void Update () {
 if (goTim == 0) {
 tim = tim + Time.deltaTime;
-if (tim > 180) {
+if (tim > 180 && photonView.isMine) {
 		photonView.RPC ("networkDestroy", PhotonTargets.All, null);
 }
 }

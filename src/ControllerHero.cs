@@ -114,6 +114,12 @@ ModeTime = 1;
 TimeNight = 0;
 ImageNight.SetActive(true);
 
+	// Every client gets this RPC; only the client that owns this view spawns, so the room gets one
+	// zombie a night.
+	if (!photonView.isMine) {
+		return;
+	}
+
 	int RanN;
 	// Range(0,4) yields 0 to 3, and only 0 to 2 spawn a zombie, so a value of 3 gives a night with
 	// none.
@@ -254,7 +260,7 @@ void FixedUpdate(){
 // The joystick knob's offset is the input; a larger offset moves the player further each physics
 // step.
 Player.transform.position +=  Player.transform.right * MoveImageJoy.rectTransform.anchoredPosition.x * speed;
-Player.transform.position +=  Player.transform.forward * MoveImageJoy.rectTransform.anchoredPosition.y * speed;
+Player.transform.position +=  Player.transform.up * MoveImageJoy.rectTransform.anchoredPosition.y * speed;
 
 rotateJoy.Rotate (Head,speedRot);
 
@@ -272,9 +278,10 @@ tm = tm + Time.deltaTime;
 
 	if (tm >= 0.8f) {
 
-		if (gameObject.GetComponent<ControllerResourse> ().wood > 0 && gameObject.GetComponent<ControllerResourse> ().stone > 0) {
+		if (gameObject.GetComponent<ControllerResourse> ().wood > gameObject.GetComponent<ControllerResourse> ().TypeBow && gameObject.GetComponent<ControllerResourse> ().stone > gameObject.GetComponent<ControllerResourse> ().TypeBow) {
 
-			// Bow type 0 costs 1 wood and 1 stone per shot; type 1 costs 2 of each.
+			// Bow type 0 costs 1 wood and 1 stone per shot; type 1 costs 2 of each, so a shot needs more
+			// than TypeBow of each.
 			if (gameObject.GetComponent<ControllerResourse> ().TypeBow == 0) {
 				photonView.RPC ("SpawnStrel", PhotonTargets.All, Player.GetComponent<PhotonView> ().ownerId, spawnstrel.transform.position, spawnstrel.transform.rotation);
 				gameObject.GetComponent<ControllerResourse> ().wood--;

@@ -5,8 +5,6 @@ public class Dontdestroy : MonoBehaviour {
 
 	void Awake()
 	{
-		playerTransform = null;
-
 		if (playerTransform)
 		{
 			Destroy(this.gameObject);

@@ -50,7 +50,7 @@ public class HPAndDamage : Photon.MonoBehaviour {
 						if(ClanName != PlayerPrefs.GetString("MyNameClan")){
 							other2D.gameObject.GetComponent<HP>()._HP -= 2f;
 						}
-						if(PlayerPrefs.GetString("MyNameClan") == string.Empty){
+						else if(PlayerPrefs.GetString("MyNameClan") == string.Empty){
 							other2D.gameObject.GetComponent<HP>()._HP -= 2f;
 						}
 					}

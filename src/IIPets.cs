@@ -33,7 +33,7 @@ public class IIPets : Photon.MonoBehaviour {
 			tm += Time.deltaTime;
 			if(tm >= tmnew){
 				target = new Vector3 (Random.Range(-67,38),Random.Range(-47,14),0);
-				tmnew = Random.Range(2,3);
+				tmnew = Random.Range(2f,3f);
 				tm = 0;
 			}
 		}

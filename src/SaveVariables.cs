@@ -9,8 +9,13 @@ public class SaveVariables : Photon.MonoBehaviour {
     {
 
 
-        // Each field is filled only while it is null, so the first player to start keeps the
-        // camera link. Throws if no object is tagged NewCam.
+        // Only the local player's object links to the camera; each field is filled only while it
+        // is null. Throws if no object is tagged NewCam.
+        if (!photonView.isMine)
+        {
+            return;
+        }
+
         if (GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Head == null)
         {
 

@@ -27,7 +27,7 @@ public class SyncPlayerRestart : Photon.MonoBehaviour
         {
             stream.SendNext(Player.activeSelf);
             stream.SendNext(gameObject.GetComponent<CircleCollider2D>().enabled);
-            stream.SendNext(HpBar.activeSelf);
+            stream.SendNext(HpBar != null && HpBar.activeSelf);
         }
         else
         {

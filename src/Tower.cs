@@ -48,9 +48,9 @@ public class Tower : Photon.MonoBehaviour
             if (tm > 2.5f)
             {
 
-                // The check uses the local player under the "NewCam" camera, so only a client
-                // whose own player is not the owner sends the RPC.
-                if (UnityEngine.GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId != gameObject.GetComponent<Tower>().IDowner)
+                // Every client sees the enemy, so only the client that owns the tower sends the RPC,
+                // once for all.
+                if (photonView.isMine)
                 {
 
                     photonView.RPC("OnSpawnStrel", PhotonTargets.All, UnityEngine.GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId);

@@ -23,7 +23,7 @@ public class Zabor : MonoBehaviour
         // neighbouring block.
         if (other2D.gameObject.tag == "BlockItems" && other2D.gameObject.GetInstanceID() != MyParentBlock.GetInstanceID())
         {
-            transform.rotation = Quaternion.LookRotation(other2D.gameObject.transform.position - this.transform.position);
+            transform.rotation = Quaternion.LookRotation(Vector3.forward, other2D.gameObject.transform.position - this.transform.position);
 
             EnableBlock.SetActive(true);
 

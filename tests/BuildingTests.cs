@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -30,7 +31,7 @@ public class BuildingTests {
 		SceneManager.LoadScene("Game");
 		var own = new GameObject("Block", typeof(BoxCollider2D)) { tag = "BlockItems" };
 		var neighbour = new GameObject("Neighbour", typeof(BoxCollider2D)) { tag = "BlockItems" };
-		neighbour.transform.position = new Vector3(0, 2, 0);
+		neighbour.transform.position = new Vector3(2, 0, 0);
 		var fence = new GameObject("Fence", typeof(CircleCollider2D), typeof(Zabor));
 		var zabor = fence.GetComponent<Zabor>();
 		zabor.MyParentBlock = own;
@@ -39,7 +40,8 @@ public class BuildingTests {
 		Assert.False(zabor.EnableBlock.activeSelf);
 		fence.SendMessage("OnTriggerStay2D", neighbour.GetComponent<BoxCollider2D>());
 		Assert.True(zabor.EnableBlock.activeSelf);
-		Assert.Equal(1, fence.transform.forward.y, 3);
+		Assert.Equal(1, fence.transform.up.x, 3);
+		Assert.Equal(1, fence.transform.forward.z, 3);
 		Assert.True(fence.GetComponent<Zabor>() == null && fence.GetComponent<CircleCollider2D>() == null);
 	}
 
@@ -63,16 +65,17 @@ public class BuildingTests {
 		Loop.Run(3, () => towerObject.SendMessage("OnTriggerStay2D", owner));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("TowerArrow"));
 		Assert.Equal(3, copy.GetComponent<Tower>().IDowner);
-		Loop.Run(2.5f, () => towerObject.SendMessage("OnTriggerStay2D", enemy));
+		// Every client sees the enemy inside; the RPC reaches both copies of the tower, and each shoots its four.
+		Action enemyInside = () => { towerObject.SendMessage("OnTriggerStay2D", enemy); copy.SendMessage("OnTriggerStay2D", enemy); };
+		Loop.Run(2.5f, enemyInside);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("TowerArrow"));
-		Loop.Run(0.04f, () => towerObject.SendMessage("OnTriggerStay2D", enemy));
+		Loop.Run(0.04f, enemyInside);
 		GameObject[] arrows = GameObject.FindGameObjectsWithTag("TowerArrow");
-		// The RPC reaches both copies of the tower, and each shoots its four.
 		Assert.Equal(8, arrows.Length);
 		Assert.NotEqual(0, tower.Bshna.transform.eulerAngles.z);
-		Loop.Run(2.4f, () => towerObject.SendMessage("OnTriggerStay2D", enemy));
+		Loop.Run(2.4f, enemyInside);
 		Assert.Equal(8, GameObject.FindGameObjectsWithTag("TowerArrow").Length);
-		Loop.Run(0.2f, () => towerObject.SendMessage("OnTriggerStay2D", enemy));
+		Loop.Run(0.2f, enemyInside);
 		Assert.Equal(16, GameObject.FindGameObjectsWithTag("TowerArrow").Length);
 	}
 
@@ -93,7 +96,7 @@ public class BuildingTests {
 		block.SendMessage("OnCollisionStay2D", new Collision2D { gameObject = owner });
 		Assert.Equal(100, owner.GetComponent<HP>()._HP);
 		block.SendMessage("OnCollisionStay2D", new Collision2D { gameObject = enemy });
-		Assert.True(enemy.GetComponent<HP>()._HP < 100);
+		Assert.Equal(98, enemy.GetComponent<HP>()._HP);
 	}
 
 	[Fact]
@@ -137,6 +140,7 @@ public class BuildingTests {
 	public void BonfireBurnsOutOnEveryClientAfter180SecondsUnlessStopped() {
 		SceneManager.LoadScene("Game");
 		var fire = new GameObject("BonFire", typeof(PhotonView), typeof(BonFire));
+		fire.GetComponent<PhotonView>().ownerId = PhotonNetwork.player.ID;
 		GameObject copy = Loop.RemoteCopy(fire);
 		copy.GetComponent<BonFire>().goTim = 1;
 		var kept = new GameObject("KeptFire", typeof(PhotonView), typeof(BonFire));

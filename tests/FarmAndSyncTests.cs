@@ -105,6 +105,11 @@ public class FarmAndSyncTests {
 		Loop.Run(0.02f);
 		var synced = copy.GetComponent<SyncPlayerRestart>();
 		Assert.False(synced.Player.activeSelf || synced.HpBar.activeSelf || copy.GetComponent<CircleCollider2D>().enabled);
+		// A player with no HP bar still sends its state.
+		restart.HpBar = synced.HpBar = null;
+		restart.Player.SetActive(true);
+		Loop.Run(0.02f);
+		Assert.True(synced.Player.activeSelf);
 	}
 
 	[Fact]

@@ -16,12 +16,15 @@ public class HeroTests {
 	[Fact]
 	public void MoveKnobMovesThePlayerAimTurnsTheHeadAndTheCameraFollows() {
 		ControllerHero hero = Loop.Hero();
-		hero.MoveImageJoy.rectTransform.anchoredPosition = new Vector2(1, 0);
+		hero.MoveImageJoy.rectTransform.anchoredPosition = new Vector2(1, -1);
 		hero.rotateJoy.stick = new Vector2(0, 1);
 		Loop.Run(1);
 		Assert.Equal(50 * hero.speed, hero.Player.transform.position.x, 3);
+		Assert.Equal(-50 * hero.speed, hero.Player.transform.position.y, 3);
+		Assert.Equal(0, hero.Player.transform.position.z);
 		Assert.Equal(90, hero.Head.eulerAngles.z, 1);
 		Assert.Equal(hero.Player.transform.position.x, hero._Camera.transform.position.x);
+		Assert.Equal(hero.Player.transform.position.y, hero._Camera.transform.position.y);
 		Assert.Equal(-10, hero._Camera.transform.position.z);
 	}
 
@@ -100,13 +103,18 @@ public class HeroTests {
 	[Fact]
 	public void NightFallsAfterRandomNightAndTheDayAfter150SecondsTakesItsZombie() {
 		ControllerHero hero;
-		// A night may bring no zombie; the scene is played again until one comes.
+		// A night may bring no zombie; the scene is played again until one comes. Six other clients hold
+		// copies of the camera, and the night is theirs too, but only this one's brings the zombie.
+		GameObject[] others = new GameObject[6];
 		do {
 			hero = Loop.Hero();
+			for (int i = 0; i < others.Length; i++) others[i] = Loop.RemoteCopy(hero.gameObject, i + 2);
 			hero.RandomNight = 1;
 			Loop.Run(1.1f);
 			Assert.True(hero.ImageNight.activeSelf);
 		} while (GameObject.FindWithTag("Zombie") == null);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Zombie"));
+		Assert.All(others, o => Assert.Equal(1, o.GetComponent<ControllerHero>().ModeTime));
 		hero.RandomNight = 300;
 		Loop.Run(148);
 		Assert.True(hero.ImageNight.activeSelf);
@@ -187,16 +195,18 @@ public class HeroTests {
 	}
 
 	[Fact]
-	public void PlayerSetupLinksTheFirstPlayerAndRemovesOtherPlayersBlocks() {
+	public void PlayerSetupLinksTheLocalPlayerAndRemovesOtherPlayersBlocks() {
 		SceneManager.LoadScene("Game");
+		// Another player's copy, already in the room, starts before the local player.
+		var other = new GameObject("Player2", typeof(PhotonView), typeof(SaveVariables), typeof(Animator)) { tag = "PlayerGame" };
+		other.GetComponent<PhotonView>().ownerId = 2;
+		other.GetComponent<SaveVariables>().Head = other.transform;
 		ControllerHero hero = GameScene.Build();
 		var mine = new GameObject("Player1", typeof(PhotonView)) { tag = "BlockItems" };
 		var stranger = new GameObject("Player9", typeof(PhotonView)) { tag = "BlockItems" };
-		var second = new GameObject("Player2", typeof(PhotonView), typeof(SaveVariables), typeof(Animator)) { tag = "PlayerGame" };
-		second.GetComponent<SaveVariables>().Head = second.transform;
 		Loop.Run(0.04f);
-		GameObject player = GameObject.FindWithTag("PlayerGame");
-		Assert.Same(player, hero.Player);
+		GameObject player = hero.Player;
+		Assert.Equal("Player1", player.name);
 		Assert.Same(player.GetComponent<SaveVariables>().Head, hero.Head);
 		Assert.Same(player.GetComponent<Animator>(), hero._Animator);
 		Assert.Same(hero.Head.gameObject, hero.GetComponent<ControllerResourse>().Head);

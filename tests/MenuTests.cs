@@ -39,6 +39,11 @@ public class MenuTests {
 		SceneManager.LoadScene("Game");
 		Assert.True(mill == null);
 		Assert.False(music == null || keeper == null);
+		// The menu loaded again brings its keeper again; the one kept stays alone.
+		var again = new GameObject("Keeper", typeof(Dontdestroy));
+		Loop.Run(0.02f);
+		Assert.True(again == null);
+		Assert.False(keeper == null);
 		Object.Destroy(music);
 		Object.Destroy(keeper);
 	}

@@ -43,10 +43,12 @@ namespace UnityEngine {
 
 		static float Degrees(float radians) { return (radians / Rad + 360) % 360; }
 
-		// Unity's rule: the z axis looks along forward and the y axis stays as close to up as it can; a zero forward gives identity.
-		public static Quaternion LookRotation(Vector3 forward) {
+		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, new Vector3(0, 1, 0)); }
+
+		// Unity's rule: the z axis looks along forward and the y axis stays as close to upwards as it can; a zero forward gives identity.
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards) {
 			if (forward.x == 0 && forward.y == 0 && forward.z == 0) return identity;
-			N.Vector3 f = N.Vector3.Normalize(forward.N), r = N.Vector3.Cross(N.Vector3.UnitY, f);
+			N.Vector3 f = N.Vector3.Normalize(forward.N), r = N.Vector3.Cross(upwards.N, f);
 			r = r.LengthSquared() < 1e-12f ? N.Vector3.UnitX : N.Vector3.Normalize(r);
 			N.Vector3 u = N.Vector3.Cross(f, r);
 			return new Quaternion(N.Quaternion.CreateFromRotationMatrix(new N.Matrix4x4(r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1)));

@@ -171,6 +171,7 @@ namespace UnityEngine {
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 right { get { return rotation * new Vector3(1, 0, 0); } }
+		public Vector3 up { get { return rotation * new Vector3(0, 1, 0); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z); }
 		public Transform GetChild(int index) { return children[index]; }
