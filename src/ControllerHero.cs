@@ -120,10 +120,9 @@ ImageNight.SetActive(true);
 		return;
 	}
 
-	int RanN;
 	// Range(0,4) yields 0 to 3, and only 0 to 2 spawn a zombie, so a value of 3 gives a night with
 	// none.
-	RanN = Random.Range (0, 4);
+	int RanN = Random.Range (0, 4);
 
 	if (RanN == 0) {
 		Zombie1 = PhotonNetwork.Instantiate (Zombie1Prefab.name,new Vector2(Random.Range(-67,38),Random.Range(-47,14)),Zombie1Prefab.transform.rotation, 0);
@@ -180,8 +179,7 @@ ModeTime = 1;
 TimeNight = 0;
 ImageNight.SetActive(true);
 
-	int RanN;
-	RanN = Random.Range (0, 4);
+	int RanN = Random.Range (0, 4);
 
 	if (RanN == 0) {
 		Zombie1 = PhotonNetwork.Instantiate (Zombie1Prefab.name,new Vector2(Random.Range(-67,38),Random.Range(-47,14)),Zombie1Prefab.transform.rotation, 0);
@@ -357,10 +355,10 @@ void SpawnStrel(int ownerID, Vector3 _position, Quaternion _rotation){
 GameObject Bullet = null;
 
 if (GetComponent<ControllerResourse> ().TypeBow == 0) {
-Bullet = Instantiate (StrelaPrefab, _position, _rotation) as GameObject;
+Bullet = Instantiate (StrelaPrefab, _position, _rotation);
 }
 if (GetComponent<ControllerResourse> ().TypeBow == 1) {
-Bullet = Instantiate (StrelaPrefab2, _position, _rotation) as GameObject;
+Bullet = Instantiate (StrelaPrefab2, _position, _rotation);
 }
 
 Bullet.GetComponent<Strela> ().IDowner = ownerID;
@@ -371,9 +369,7 @@ Bullet.GetComponent<Strela> ().IDowner = ownerID;
 [PunRPC]
 void SpawnBullet1(int ownerID, Vector3 _position, Quaternion _rotation){
 
-GameObject Bullet = null;
-
-Bullet = Instantiate (BulletPrefab, _position, _rotation) as GameObject;
+GameObject Bullet = Instantiate (BulletPrefab, _position, _rotation);
 
 Bullet.GetComponent<Strela> ().IDowner = ownerID;
 }

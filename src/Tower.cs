@@ -53,7 +53,7 @@ public class Tower : Photon.MonoBehaviour
                 if (photonView.isMine)
                 {
 
-                    photonView.RPC("OnSpawnStrel", PhotonTargets.All, UnityEngine.GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId);
+                    photonView.RPC("OnSpawnStrel", PhotonTargets.All, GameObject.FindWithTag("NewCam").gameObject.GetComponent<ControllerHero>().Player.GetComponent<PhotonView>().ownerId);
 
                 }
 
@@ -68,15 +68,15 @@ public class Tower : Photon.MonoBehaviour
     {
         // Each arrow takes the position and rotation of its spawn point, so the four points
         // turning with the top set the directions.
-        GameObject StrelSpawn1 = Instantiate(StrelaPrefab, spawnstrel1.transform.position, spawnstrel1.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel1.transform.position, spawnstrel1.transform.rotation);
 
-        GameObject StrelSpawn2 = Instantiate(StrelaPrefab, spawnstrel2.transform.position, spawnstrel2.transform.rotation);
-
-
-        GameObject StrelSpawn3 = Instantiate(StrelaPrefab, spawnstrel3.transform.position, spawnstrel3.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel2.transform.position, spawnstrel2.transform.rotation);
 
 
-        GameObject StrelSpawn4 = Instantiate(StrelaPrefab, spawnstrel4.transform.position, spawnstrel4.transform.rotation);
+        Instantiate(StrelaPrefab, spawnstrel3.transform.position, spawnstrel3.transform.rotation);
+
+
+        Instantiate(StrelaPrefab, spawnstrel4.transform.position, spawnstrel4.transform.rotation);
 
     }
 
