@@ -38,7 +38,7 @@ public GameObject ShopMarket;
 public GameObject MarketButton;
 public Text TextFPS;
 private float fps;
-private float tm22;
+private float tmFPS;
 public Image ImageSkins;
 public Image ImageMarket;
 public Image ImageChoose;
@@ -86,18 +86,18 @@ _Camera = GameObject.FindWithTag ("NewCam");
 
 // Keeps only block items whose object name matches some player object; the rest are destroyed on
 // this client alone.
-GameObject[] allObjects = GameObject.FindGameObjectsWithTag("BlockItems");
-foreach(GameObject go in allObjects){
-int Del = 0;
-GameObject[] allObjects2 = GameObject.FindGameObjectsWithTag("PlayerGame");
-	foreach(GameObject go2 in allObjects2){
-	if (go.GetComponent<PhotonView>().name == go2.GetComponent<PhotonView>().name) {
-			Del = 1;
+GameObject[] allBlocks = GameObject.FindGameObjectsWithTag("BlockItems");
+foreach(GameObject block in allBlocks){
+int Keep = 0;
+GameObject[] allPlayers = GameObject.FindGameObjectsWithTag("PlayerGame");
+	foreach(GameObject player in allPlayers){
+	if (block.GetComponent<PhotonView>().name == player.GetComponent<PhotonView>().name) {
+			Keep = 1;
 			break;
 	}
 	}
-	if (Del == 0) {
-		Destroy (go);
+	if (Keep == 0) {
+		Destroy (block);
 	}
 }
 ImageFoneLoad.SetActive (false);
@@ -241,12 +241,12 @@ tmDate = tmDate + Time.deltaTime;
 	}
 }
 
-tm22 = tm22 + Time.deltaTime;
-	if (tm22 > 0.2f) {
+tmFPS = tmFPS + Time.deltaTime;
+	if (tmFPS > 0.2f) {
 	// Uses a single frame's deltaTime every 0.2 seconds, e.g. a deltaTime of 0.02 shows 50.
 	fps = 1.0f / Time.deltaTime;
 	TextFPS.text = "FPS: "+fps;
-	tm22 = 0;
+	tmFPS = 0;
 	}
 
 
