@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 9 to 13: placement, fences, towers, blocks and doors, bonfires. Contacts come as Unity sends them.
+// Placement, fences, towers, blocks and doors, bonfires. Contacts come as Unity sends them.
 public class BuildingTests {
 	static GameObject Player(int owner) {
 		var player = new GameObject("Player" + owner, typeof(PhotonView), typeof(HP), typeof(CircleCollider2D)) { tag = "PlayerGame" };

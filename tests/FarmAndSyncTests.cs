@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 14 to 16: the mill, the pets, and the owner's state carried to the other copies.
+// The mill, the pets, and the owner's state carried to the other copies.
 public class FarmAndSyncTests {
 	static GameObject Mine(string name, params System.Type[] types) {
 		var g = new GameObject(name, types);

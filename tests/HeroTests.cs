@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Jobs 1 to 8: the hero on the NewCam object, in the game scene.
+// The hero on the NewCam object, in the game scene.
 public class HeroTests {
 	static string Weapon(ControllerResourse res) {
 		foreach (GameObject g in new[] { res.Axe1, res.Axe2, res.Bow, res.Bow2, res.Gun }) {

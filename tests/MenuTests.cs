@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 17 to 21: the logo, the menu scene, the language, rooms and team, and the small UI helpers.
+// The logo, the menu scene, the language, rooms and team, and the small UI helpers.
 public class MenuTests {
 	[Fact]
 	public void LogoLoadsTheMenuOnlyOnceItsAnimationStops() {
